@@ -30,6 +30,7 @@ public class ControleColisao: MonoBehaviour {
 		// Only objects named exactly "Moedas" count as coins; any other trigger is ignored.
 		if (ColCon == "Moedas") {
 			audiosource = (AudioSource) Audio.GetComponent(typeof(AudioSource));
+			audiosource.Play();
 			Pontos+=1;
 			//when colected, must be destroy
 			Destroy(colisao.gameObject);
