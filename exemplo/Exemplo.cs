@@ -13,8 +13,7 @@ public static class Exemplo {
 		Mostrar("início");
 		// Round 1 goes to Player1, round 2 and the match to Player2.
 		Rodada(3, 2);
-		GUI.Clicar(Screen.width / 2, Screen.height / 1.5f + 10);
-		Cena.Quadro();
+		ProximaPartida();
 		Mostrar("Proxima Partida clicada");
 		Rodada(1, 4);
 	}
@@ -70,10 +69,20 @@ public static class Exemplo {
 	public static void Tocar(GameObject jogador, string nome) =>
 		jogador.SendMessage("OnTriggerEnter", new GameObject(nome).AddComponent<Collider>());
 
+	public static void Moedas(GameObject jogador, int n) {
+		for (var i = 0; i < n; i++) Tocar(jogador, "Moedas");
+	}
+
+	// Input: a click on "Proxima Partida", seen by the next frame.
+	public static void ProximaPartida() {
+		GUI.Clicar(Screen.width / 2, Screen.height / 1.5f + 10);
+		Cena.Quadro();
+	}
+
 	static void Rodada(int moedasJ1, int moedasJ2) {
 		var jogadores = new[] { GameObject.FindWithTag("Player1"), GameObject.FindWithTag("Player2") };
-		for (var i = 0; i < moedasJ1; i++) Tocar(jogadores[0], "Moedas");
-		for (var i = 0; i < moedasJ2; i++) Tocar(jogadores[1], "Moedas");
+		Moedas(jogadores[0], moedasJ1);
+		Moedas(jogadores[1], moedasJ2);
 		foreach (var j in jogadores) Tocar(j, "Parede");
 		Cena.Quadro();
 		Mostrar($"moedas e um toque em \"Parede\"; Audio Moeda tocou: {GameObject.Find("Audio Moeda").GetComponent<AudioSource>().isPlaying}");

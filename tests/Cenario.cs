@@ -16,19 +16,10 @@ public abstract class Cenario {
 	protected static float[] Segmentos(float x) =>
 		Objetos("Mapa", "OnlyGold").Where(o => o.transform.position.x == x).Select(o => o.transform.position.z).OrderBy(z => z).ToArray();
 
-	protected static void Moedas(GameObject jogador, int n) {
-		for (var i = 0; i < n; i++) Exemplo.Tocar(jogador, "Moedas");
-	}
-
 	// Collisions until both lives are gone, then the frame that sees it.
 	protected static void Morrer(params GameObject[] jogadores) {
 		foreach (var j in jogadores)
 			while (j.GetComponent<ControlePersonagem>().Life > 0) j.SendMessage("Colisor", "Dir");
-		Cena.Quadro();
-	}
-
-	protected static void ProximaPartida() {
-		GUI.Clicar(Screen.width / 2, Screen.height / 1.5f + 10);
 		Cena.Quadro();
 	}
 }

@@ -173,8 +173,8 @@ public class ControleMultiPlayerTestes : Cenario {
 	[InlineData(1, 3, "1º - Player2 | 3 Moedas ", "2º - Player1 | 1 Moedas", "Segundo", "Primeiro")]
 	public void RankingAoVivo(int moedasJ1, int moedasJ2, string primeiro, string segundo, string esquerda, string direita) {
 		Cena.Quadro();
-		Moedas(J1, moedasJ1);
-		Moedas(J2, moedasJ2);
+		Exemplo.Moedas(J1, moedasJ1);
+		Exemplo.Moedas(J2, moedasJ2);
 		Cena.Quadro();
 		Assert.Contains("Label (330, 30, 150, 30) " + primeiro, GUI.Tela);
 		Assert.Contains("Label (330, 50, 150, 30) " + segundo, GUI.Tela);
@@ -187,12 +187,12 @@ public class ControleMultiPlayerTestes : Cenario {
 	[Fact]
 	public void FimDaRodadaLimpaATrilhaEProximaPartidaRecomeca() {
 		Cena.Quadro();
-		Moedas(J1, 1);
-		Moedas(J2, 3);
+		Exemplo.Moedas(J1, 1);
+		Exemplo.Moedas(J2, 3);
 		Morrer(J1, J2);
 		Assert.Equal(new[] { "DrawTexture (0, 0, 800, 600) J2Frente" }, TelaCheia());
 		Assert.Empty(Objetos("Mapa", "OnlyGold", "Energia", "Imortal", "EnergiaExtra"));
-		ProximaPartida();
+		Exemplo.ProximaPartida();
 		Assert.Equal((1, 1, 3), (Partida.NumeroDePartida, Partida.PontosJ1Final, Partida.PontosJ2Final));
 		foreach (var (jogador, x) in new[] { (J1, -100f), (J2, 200f) }) {
 			Assert.Equal((0, 100), (jogador.GetComponent<ControleColisao>().Pontos, jogador.GetComponent<ControlePersonagem>().Life));
@@ -205,7 +205,7 @@ public class ControleMultiPlayerTestes : Cenario {
 	public void FimDoJogoMostraOVencedor() {
 		Partida.NumeroDePartida = 1;
 		Cena.Quadro();
-		Moedas(J2, 2);
+		Exemplo.Moedas(J2, 2);
 		Morrer(J1, J2);
 		Assert.Equal(new[] { "DrawTexture (0, 0, 800, 600) J2Ganhou" }, TelaCheia());
 		Assert.DoesNotContain(GUI.Tela, l => l.StartsWith("Button"));
@@ -217,10 +217,10 @@ public class ControleMultiPlayerTestes : Cenario {
 	[InlineData(3, null)]
 	public void VencedorPelosTotaisDasRodadas(int moedasJ2, string vencedor) {
 		Cena.Quadro();
-		Moedas(J1, 3);
+		Exemplo.Moedas(J1, 3);
 		Morrer(J1, J2);
-		ProximaPartida();
-		Moedas(J2, moedasJ2);
+		Exemplo.ProximaPartida();
+		Exemplo.Moedas(J2, moedasJ2);
 		Morrer(J1, J2);
 		Assert.Contains("Label (330, 90, 150, 30) Player1: 3", GUI.Tela);
 		Assert.Contains($"Label (330, 110, 150, 30) Player2: {moedasJ2}", GUI.Tela);

@@ -26,7 +26,6 @@ namespace UnityEngine {
 			}
 			copia.transform.position = position;
 			foreach (var m in copia.componentes.OfType<MonoBehaviour>()) {
-				m.iniciado = false;
 				m.acordado = true;
 				m.Chamar("Awake");
 			}
