@@ -39,7 +39,7 @@ public class CriarEspec: MonoBehaviour {
 		    if(aleatorio==1){
 			    Sortear();
                 ConverterPosicao();
-			    AuxImortal = (GameObject) Instantiate(PrefabImortal,new Vector3(Xrandom,Yrandom,Zrandom),new Quaternion(0,0,0,0));	
+			    AuxImortal = (GameObject) Instantiate(PrefabImortal,new Vector3(Xrandom,Yrandom,Zrandom),Quaternion.identity);	
 		    }
 
             aleatorio = UnityEngine.Random.Range(1, 4);
@@ -47,7 +47,7 @@ public class CriarEspec: MonoBehaviour {
             if(aleatorio==1){
                 Sortear();
                 ConverterPosicao();
-                AuxEnergia = (GameObject) Instantiate(PrefabEnergia,new Vector3(Xrandom,Yrandom,Zrandom),new Quaternion(0,0,0,0));
+                AuxEnergia = (GameObject) Instantiate(PrefabEnergia,new Vector3(Xrandom,Yrandom,Zrandom),Quaternion.identity);
             }
 
             aleatorio = UnityEngine.Random.Range(1, 4);
@@ -56,7 +56,7 @@ public class CriarEspec: MonoBehaviour {
             if(aleatorio ==1 || aleatorio==2){
                 Sortear();
                 ConverterPosicao();
-                AuxEnergiaExtra = (GameObject) Instantiate(PrefabEnergiaExtra,new Vector3(Xrandom,Yrandom,Zrandom),new Quaternion(0,0,0,0)); 
+                AuxEnergiaExtra = (GameObject) Instantiate(PrefabEnergiaExtra,new Vector3(Xrandom,Yrandom,Zrandom),Quaternion.identity); 
             }
 
             Primeira = false;

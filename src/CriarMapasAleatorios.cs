@@ -87,19 +87,19 @@ public class CriarMapasAleatorios : MonoBehaviour {
 		// two segments exist at once.
 		if(Primeira){
 			//Instancia um objeto na Memoria
-			MapaInicio = (GameObject) Instantiate(MapaInicial[MapaInic], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaInicio = (GameObject) Instantiate(MapaInicial[MapaInic], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			//Posição da criação do Mapa sempre aumenta 100 de destaOc
 			posz = posz+100;
 			MapaFinal = null;
 			Segunda = true;
 			Primeira = false;
 		}else if(Segunda){
-			MapaFinal = (GameObject) Instantiate(MapaInicial[MapaInic], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaInicial[MapaInic], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
 		}else{
 			Destroy(MapaInicio);
 			MapaInicio = MapaFinal;
-			MapaFinal = (GameObject) Instantiate(MapaInicial[MapaInic], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaInicial[MapaInic], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 
 		}
 		
@@ -111,12 +111,12 @@ public class CriarMapasAleatorios : MonoBehaviour {
 		
 		MapaEas = (int)UnityEngine.Random.Range(0,3);
 		if(Segunda){
-			MapaFinal = (GameObject) Instantiate(MapaEasy[MapaEas], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaEasy[MapaEas], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
 		}else{
 			Destroy(MapaInicio);
 			MapaInicio = MapaFinal;
-			MapaFinal = (GameObject) Instantiate(MapaEasy[MapaEas], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaEasy[MapaEas], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			
 		}
 	}
@@ -127,12 +127,12 @@ public class CriarMapasAleatorios : MonoBehaviour {
 		
 		MapaNor = (int)UnityEngine.Random.Range(0,3);
 		if(Segunda){
-			MapaFinal = (GameObject) Instantiate(MapaNormal[MapaNor], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaNormal[MapaNor], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
 		}else{
 			Destroy(MapaInicio);
 			MapaInicio = MapaFinal;
-			MapaFinal = (GameObject) Instantiate(MapaNormal[MapaNor], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaNormal[MapaNor], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			
 		}
 		
@@ -145,12 +145,12 @@ public class CriarMapasAleatorios : MonoBehaviour {
 		
 		MapaOG = (int)UnityEngine.Random.Range(0,3);
 		if(Segunda){
-			MapaFinal = (GameObject) Instantiate(MapaOnlyGold[MapaOG], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaOnlyGold[MapaOG], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
 		}else{
 			Destroy(MapaInicio);
 			MapaInicio = MapaFinal;
-			MapaFinal = (GameObject) Instantiate(MapaOnlyGold[MapaOG], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaOnlyGold[MapaOG], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			
 		}
 		
@@ -162,12 +162,12 @@ public class CriarMapasAleatorios : MonoBehaviour {
 		
 		MapaH = (int)UnityEngine.Random.Range(0,3);
 		if(Segunda){
-			MapaFinal = (GameObject) Instantiate(MapaHard[MapaH], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaHard[MapaH], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
 		}else{
 			Destroy(MapaInicio);
 			MapaInicio = MapaFinal;
-			MapaFinal = (GameObject) Instantiate(MapaHard[MapaH], new Vector3(PosXCriar,0,posz),new Quaternion(0,0,0,0));
+			MapaFinal = (GameObject) Instantiate(MapaHard[MapaH], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			
 		}
 

@@ -186,6 +186,7 @@ public class ControleMultiPlayerTestes : Cenario {
 
 	[Fact]
 	public void FimDaRodadaLimpaATrilhaEProximaPartidaRecomeca() {
+		Partida.NumeroDePartida = 3;
 		Cena.Quadro();
 		Exemplo.Moedas(J1, 1);
 		Exemplo.Moedas(J2, 3);
@@ -193,7 +194,10 @@ public class ControleMultiPlayerTestes : Cenario {
 		Assert.Equal(new[] { "DrawTexture (0, 0, 800, 600) J2Frente" }, TelaCheia());
 		Assert.Empty(Objetos("Mapa", "OnlyGold", "Energia", "Imortal", "EnergiaExtra"));
 		Exemplo.ProximaPartida();
-		Assert.Equal((1, 1, 3), (Partida.NumeroDePartida, Partida.PontosJ1Final, Partida.PontosJ2Final));
+		// Unity may send OnGUI again in the same frame, before Update.
+		Partida.OnGUI();
+		Assert.Contains("Label (330, 110, 150, 30) Player2: 3", GUI.Tela);
+		Assert.Equal((2, 1, 3), (Partida.NumeroDePartida, Partida.PontosJ1Final, Partida.PontosJ2Final));
 		foreach (var (jogador, x) in new[] { (J1, -100f), (J2, 200f) }) {
 			Assert.Equal((0, 100), (jogador.GetComponent<ControleColisao>().Pontos, jogador.GetComponent<ControlePersonagem>().Life));
 			Assert.Single(Segmentos(x));
