@@ -142,11 +142,8 @@ public class ControleMultiPlayer: MonoBehaviour  {
 					ControlePersonagem2.ResetPlayer();
 					ControleP1Moedas.Pontos=0;
 					ControleP2Moedas.Pontos=0;
-					// OnGUI may run again this frame before Update refreshes these.
-					PontosJ1Atual=0;
-					PontosJ2Atual=0;
-					LifeJ1=ControlePersonagem1.Life;
-					LifeJ2=ControlePersonagem2.Life;
+					// OnGUI may run again this frame: refresh coins, lives and ranking now.
+					Update();
 					
 					((CriarMapasAleatorios)J1.GetComponent(typeof(CriarMapasAleatorios))).Primeira=true;
 					((CriarMapasAleatorios)J1.GetComponent(typeof(CriarMapasAleatorios))).CriarInicio();
