@@ -72,15 +72,13 @@ public class ControlePersonagem: MonoBehaviour {
 		Imortal=false;
 		
 		
-		var x2= posxInicial;
 		posicao = transform.position;
-		posicao.x = x2;
+		posicao.x = posxInicial;
 		transform.position = posicao;
 		
 		
-		var y2 = posyInicial;
 		posicao = transform.position;
-		posicao.y = y2;
+		posicao.y = posyInicial;
 		transform.position = posicao;	
 		
 		// Gravity stays off until input is given again.
@@ -94,45 +92,41 @@ public class ControlePersonagem: MonoBehaviour {
 		
 		// The collision side arrives as a string: "Dir", "Esq", "Cima" or "Baixo".
 		if(object.Equals(TipoDeColisao, "Dir")){
-			var newVelocity22 = transform.rigidbody.velocity;
+			var velocidade = transform.rigidbody.velocity;
 			// Stops motion on that axis and puts the player back at the last saved position, which
 			// cancels the move in progress.
-			newVelocity22.x = 0;
-			transform.rigidbody.velocity = newVelocity22;
+			velocidade.x = 0;
+			transform.rigidbody.velocity = velocidade;
 			
-			var PosX2 = PosAtualX;
 			var posicao = transform.position;
-			posicao.x = PosX2;
+			posicao.x = PosAtualX;
 			transform.position = posicao;
 			MoveDireita = false;
 			EsperarInput = true;
 		}else if(object.Equals(TipoDeColisao, "Esq")){
-			var newVelocity23 = transform.rigidbody.velocity;
-			newVelocity23.x = 0;
-			transform.rigidbody.velocity = newVelocity23;
-			var PosX3 = PosAtualX;
+			var velocidade = transform.rigidbody.velocity;
+			velocidade.x = 0;
+			transform.rigidbody.velocity = velocidade;
 			var posicao = transform.position;
-			posicao.x = PosX3;
+			posicao.x = PosAtualX;
 			transform.position = posicao;
 			MoveEsqrd = false;
 			EsperarInput = true;
 		}else if(object.Equals(TipoDeColisao, "Cima")){
-			var newVelocity24 = transform.rigidbody.velocity;
-			newVelocity24.y = 0;
-			transform.rigidbody.velocity = newVelocity24;
-			var PosY4 = PosAtualY;
+			var velocidade = transform.rigidbody.velocity;
+			velocidade.y = 0;
+			transform.rigidbody.velocity = velocidade;
 			var posicao = transform.position;
-			posicao.y = PosY4;
+			posicao.y = PosAtualY;
 			transform.position = posicao;
 			MoveCima = false;
 			EsperarInput = true;
 		}else if(object.Equals(TipoDeColisao, "Baixo")){
-			var newVelocity25 = transform.rigidbody.velocity;
-			newVelocity25.y = 0;
-			transform.rigidbody.velocity = newVelocity25;
-			var PosY5 = PosAtualY;
+			var velocidade = transform.rigidbody.velocity;
+			velocidade.y = 0;
+			transform.rigidbody.velocity = velocidade;
 			var posicao = transform.position;
-			posicao.y = PosY5;
+			posicao.y = PosAtualY;
 			transform.position = posicao;
 			MoveBaixo = false;
 			EsperarInput = true;
