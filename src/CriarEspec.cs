@@ -68,7 +68,7 @@ public class CriarEspec: MonoBehaviour {
 	}
 	
 	public void ConverterPosicao(){
-        System.Object playeratual = null ;
+        string playeratual = null ;
         // The player is worked out from the segment's x: -100 means Player1 and 200 means Player2;
         // any other x is treated like Player2.
         if(transform.position.x==-100)  playeratual = "Player1";
