@@ -29,7 +29,7 @@ public class ControleColisao: MonoBehaviour {
 		var ColCon = colisao.gameObject.name;
 		// Only objects named exactly "Moedas" count as coins; any other trigger is ignored.
 		if (ColCon == "Moedas") {
-			audiosource = (AudioSource) Audio.GetComponent(typeof(AudioSource));
+			audiosource = Audio.GetComponent<AudioSource>();
 			audiosource.Play();
 			Pontos+=1;
 			//when colected, must be destroy

@@ -19,10 +19,10 @@ public class ControleMultiPlayer: MonoBehaviour  {
 		// Splits the screen in half: Player1 on the left, Player2 from 0.501 to the right edge.
 		CameraP1.camera.rect = new Rect(0,0,0.5f,1);
 		CameraP2.camera.rect = new Rect(0.501f,0,0.5f,1);
-		ControleP1Moedas = (ControleColisao) J1.GetComponent(typeof(ControleColisao));
-		ControleP2Moedas = (ControleColisao) J2.GetComponent(typeof(ControleColisao));
-		ControlePersonagem1 = (ControlePersonagem) J1.GetComponent(typeof(ControlePersonagem));
-		ControlePersonagem2 = (ControlePersonagem) J2.GetComponent(typeof(ControlePersonagem));
+		ControleP1Moedas = J1.GetComponent<ControleColisao>();
+		ControleP2Moedas = J2.GetComponent<ControleColisao>();
+		ControlePersonagem1 = J1.GetComponent<ControlePersonagem>();
+		ControlePersonagem2 = J2.GetComponent<ControlePersonagem>();
 	}
 	
 	// Update is called once per frame
@@ -145,10 +145,10 @@ public class ControleMultiPlayer: MonoBehaviour  {
 					// OnGUI may run again this frame: refresh coins, lives and ranking now.
 					Update();
 					
-					((CriarMapasAleatorios)J1.GetComponent(typeof(CriarMapasAleatorios))).Primeira=true;
-					((CriarMapasAleatorios)J1.GetComponent(typeof(CriarMapasAleatorios))).CriarInicio();
-					((CriarMapasAleatorios)J2.GetComponent(typeof(CriarMapasAleatorios))).Primeira=true;
-					((CriarMapasAleatorios)J2.GetComponent(typeof(CriarMapasAleatorios))).CriarInicio();
+					J1.GetComponent<CriarMapasAleatorios>().Primeira=true;
+					J1.GetComponent<CriarMapasAleatorios>().CriarInicio();
+					J2.GetComponent<CriarMapasAleatorios>().Primeira=true;
+					J2.GetComponent<CriarMapasAleatorios>().CriarInicio();
 					Play = true;
 				}
 				

@@ -81,7 +81,7 @@ public class CriarMapasAleatorios : MonoBehaviour {
 		// Only indices 0 to 2 are drawn, so every map array needs at least three prefabs.
 		int MapaInic;
 		
-		MapaInic = (int)UnityEngine.Random.Range(0,3);
+		MapaInic = UnityEngine.Random.Range(0,3);
 		// Primeira builds the first segment; Segunda builds the second without destroying
 		// anything; after that the oldest one is destroyed before the next is added, so at most
 		// two segments exist at once.
@@ -109,7 +109,7 @@ public class CriarMapasAleatorios : MonoBehaviour {
 	public void CriarEasy(){
 		int MapaEas;
 		
-		MapaEas = (int)UnityEngine.Random.Range(0,3);
+		MapaEas = UnityEngine.Random.Range(0,3);
 		if(Segunda){
 			MapaFinal = (GameObject) Instantiate(MapaEasy[MapaEas], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
@@ -125,7 +125,7 @@ public class CriarMapasAleatorios : MonoBehaviour {
 	public void CriarNormal(){
 		int MapaNor;
 		
-		MapaNor = (int)UnityEngine.Random.Range(0,3);
+		MapaNor = UnityEngine.Random.Range(0,3);
 		if(Segunda){
 			MapaFinal = (GameObject) Instantiate(MapaNormal[MapaNor], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
@@ -143,7 +143,7 @@ public class CriarMapasAleatorios : MonoBehaviour {
 	public void CriarOnlyGold(){
 		int MapaOG;
 		
-		MapaOG = (int)UnityEngine.Random.Range(0,3);
+		MapaOG = UnityEngine.Random.Range(0,3);
 		if(Segunda){
 			MapaFinal = (GameObject) Instantiate(MapaOnlyGold[MapaOG], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
@@ -160,7 +160,7 @@ public class CriarMapasAleatorios : MonoBehaviour {
 	public void CriarHard(){
 		int MapaH;
 		
-		MapaH = (int)UnityEngine.Random.Range(0,3);
+		MapaH = UnityEngine.Random.Range(0,3);
 		if(Segunda){
 			MapaFinal = (GameObject) Instantiate(MapaHard[MapaH], new Vector3(PosXCriar,0,posz),Quaternion.identity);
 			Segunda = false;
