@@ -53,8 +53,7 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public Component GetComponent(Type tipo) => componentes.FirstOrDefault(tipo.IsInstanceOfType);
-		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+		public T GetComponent<T>() where T : Component => componentes.OfType<T>().FirstOrDefault();
 
 		// Calls the method of that name on every script of the object, as Unity's SendMessage.
 		public void SendMessage(string methodName, object value) {
@@ -182,8 +181,7 @@ namespace UnityEngine {
 
 	public struct Quaternion {
 		public float x, y, z, w;
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+		public static Quaternion identity => new Quaternion { w = 1 };
 	}
 
 	public struct Rect {
